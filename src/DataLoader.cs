@@ -23,6 +23,8 @@ public class DataLoader : MonoBehaviour {
 		// the shared arrays.
 		if (ready) // Initialized by someone else
 			return;
+		if (DataManager.instance != null) // Wave chosen in the menu
+			this.number = DataManager.instance.CurrentWave ();
 		// Open file from Resources
 		TextAsset file = (TextAsset)Resources.Load (filename + number);
 		if (file == null) {

@@ -32,6 +32,7 @@ public class GameManager : MonoBehaviour {
 		if (this.topScoreText != null)
 			this.topScoreText.text = (topScore != null) ? topScore: "---";
 		score = 0; // Initial score
+		multiplier = 1; // Initial multiplier
 	}
 
 	/// <summary>
@@ -61,9 +62,7 @@ public class GameManager : MonoBehaviour {
 	/// <param name="lifes">Lifes.</param>
 	public void Clean (int lifes) {
 		this.lifeText.text = "L " + lifes; // Add to life canvas
-		// The multiplier text is reset here but the static multiplier is not; it changes only
-		// through UpdateMultiplier.
-		this.multiText.text = "X " + 1; // Add to multiplier canvas
+		this.UpdateMultiplier (1); // Back to the first multiplier, with its canvas
 		this.eraser.DestroyAll (); // Destroy all gameobjects inside the Elements child
 	}
 

@@ -23,7 +23,7 @@ public class ShipNavigator : MonoBehaviour {
 	/// </summary>
 	private float initialRA = 5.5f; // Remember initial r
 	private float initialRB = 3.5f;
-	private bool initialRW; // Remeber initial right way
+	private bool initialRW = true; // Remeber initial right way
 	private float initialAng; // Rember initial angle
 	private FxManager soundManager; // Sound manager for fx
 
