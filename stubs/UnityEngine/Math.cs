@@ -136,8 +136,7 @@ namespace UnityEngine {
 	}
 
 	public enum Space {
-		World,
-		Self
+		World
 	}
 
 	public enum TextAnchor {

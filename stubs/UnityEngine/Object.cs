@@ -210,8 +210,11 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>
+		/// Moves in world space, the one space the scripts use.
+		/// </summary>
 		public void Translate (Vector3 translation, Space relativeTo) {
-			this.position += relativeTo == Space.World ? translation : this.rotation * translation;
+			this.position += translation;
 		}
 
 		public void Rotate (float xAngle, float yAngle, float zAngle) {
