@@ -1,3 +1,4 @@
+using System.Globalization; // Wave files use a decimal point
 using UnityEngine;
 
 /// <summary>
@@ -52,11 +53,11 @@ public class DataLoader : MonoBehaviour {
 			else if (values.Length == 5) {
 				// Add blocks and enemies to their respective rows
 				if (values[0] == "B"){ // Blocks - B time vertSegs radSegs dir
-					blocks[i] = new Vector4 (float.Parse(values[1]), float.Parse(values[2]), float.Parse(values[3]), float.Parse(values[4]));
+					blocks[i] = new Vector4 (float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture), float.Parse(values[3], CultureInfo.InvariantCulture), float.Parse(values[4], CultureInfo.InvariantCulture));
 					i++;
 				}
 				else if (values[0] == "E") { // Enemies - E time vertPos radPos dir
-					enemies[j] = new Vector4 (float.Parse(values[1]), float.Parse(values[2]), float.Parse(values[3]), float.Parse(values[4]));
+					enemies[j] = new Vector4 (float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture), float.Parse(values[3], CultureInfo.InvariantCulture), float.Parse(values[4], CultureInfo.InvariantCulture));
 					j++;
 				}
 			}

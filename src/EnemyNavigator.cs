@@ -80,10 +80,8 @@ public class EnemyNavigator : MonoBehaviour {
 			this.angle -= this.speed * Time.deltaTime;
 		// Elliptical orbit: radiusA stretches x and radiusB stretches y. Angle is treated as
 		// radians by Cos and Sin.
-		float x = center.transform.position.x + Mathf.Cos(this.angle) * this.radiusA;
-		// Both offsets use the centre's x, so the ellipse is centred on the origin only while the
-		// centre sits at x = 0.
-		float y = center.transform.position.x + Mathf.Sin(this.angle) * this.radiusB;
+		float x = Mathf.Cos(this.angle) * this.radiusA;
+		float y = Mathf.Sin(this.angle) * this.radiusB;
 		// initialZ starts at 100 and drops 0.5 per physics step, so the enemy flies in from depth
 		// over 200 steps and then stays at z = 0.
 		this.transform.position = center.transform.position + new Vector3 (x, y, this.initialZ);
@@ -134,9 +132,7 @@ public class EnemyNavigator : MonoBehaviour {
 				this.radiusChange = 0;
 
 		} else { // Less than zero, zooming out
-			// When negative, radiusChange is always below speedZoom, so the zoom-out runs until
-			// radiusChange reaches zero or just past it.
-			if (this.radiusChange < speedZoom) {
+			if (this.radiusChange < -speedZoom) {
 				this.radiusChange += speedZoom;
 				this.radiusA -= speedZoom;
 				this.radiusB -= speedZoom;

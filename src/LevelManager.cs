@@ -54,11 +54,11 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// GetKey is true on every frame the key is held, so these actions repeat each frame until
-	/// release.
+	/// Home acts once a press; GetKey is true on every frame Escape or Menu is held, so those repeat
+	/// each frame until release.
 	/// </summary>
 	void Update () {
-		if(Input.GetKey(KeyCode.Home)){
+		if(Input.GetKeyDown(KeyCode.Home)){
 			if (playing){
 				OpenModalMenu();
 			}else{

@@ -194,7 +194,7 @@ public class ShipController : MonoBehaviour {
 	}
 
 	private void Continue () {
-		this.numShoots = 1; // Reset shoot multiplier
+		this.numShoots = this.shootsMin; // Reset shoot multiplier
 		// Returns the ship to the angle, radii and direction saved by ShipNavigator.Allocate.
 		transform.GetComponent<ShipNavigator> ().Reset(); // Move player back to previous position
 		this.dead = false; // Enable navigation

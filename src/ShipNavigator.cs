@@ -58,6 +58,7 @@ public class ShipNavigator : MonoBehaviour {
 		this.radiusA = this.initialRA;
 		this.radiusB = this.initialRB;
 		this.rightWay = this.initialRW;
+		this.radiusChange = 0; // Drop a pending zoom
 	}
 
 	public void SpeedUp() {
@@ -97,10 +98,8 @@ public class ShipNavigator : MonoBehaviour {
 			this.angle += this.speed * Time.deltaTime;
 		else
 			this.angle -= this.speed * Time.deltaTime;
-		float x = center.transform.position.x + Mathf.Cos(this.angle) * this.radiusA;
-		// Both offsets use the centre's x, so the orbit is placed right only while the centre sits
-		// at x = 0.
-		float y = center.transform.position.x + Mathf.Sin(this.angle) * this.radiusB;
+		float x = Mathf.Cos(this.angle) * this.radiusA;
+		float y = Mathf.Sin(this.angle) * this.radiusB;
 		// The player stays on the z = 0 plane, where enemies arrive.
 		this.transform.position = center.transform.position + new Vector3 (x, y, 0);
 		// Turning steering wheel
@@ -140,9 +139,7 @@ public class ShipNavigator : MonoBehaviour {
 			} else
 				this.radiusChange = 0;
 		} else { // Less than zero, zooming out
-			// A negative pending change always counts as below speedZoom, so zoom-out runs until
-			// it reaches zero or just past it.
-			if (this.radiusChange < speedZoom) {
+			if (this.radiusChange < -speedZoom) {
 				this.radiusChange += speedZoom;
 				this.radiusA -= speedZoom;
 				this.radiusB -= speedZoom;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +20,10 @@ public class PlayTests : GameTest {
 
 	[Fact]
 	public void WaveFileIsRead () {
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE"); // Decimal comma
 		Start (4); // A new save plays wave 3
+		CultureInfo.CurrentCulture = culture;
 		DataLoader loader = Find<DataLoader> ("Elements");
 		Assert.Equal (3, loader.getBlocks ().Length);
 		Assert.Equal (7, loader.getEnemies ().Length);
@@ -54,6 +58,11 @@ public class PlayTests : GameTest {
 		Assert.InRange (enemy.position.z, 95, 100);
 		Engine.Run (3.4f);
 		Assert.Equal (0, enemy.position.z);
+		GameObject.Find ("Center").transform.position = new Vector3 (2, 3, 0); // A ring centred elsewhere
+		Engine.Frame ();
+		EnemyNavigator navigator = enemy.GetComponent<EnemyNavigator> ();
+		Assert.Equal (2 + Math.Cos (navigator.angle) * navigator.radiusA, enemy.position.x, 0.01);
+		Assert.Equal (3 + Math.Sin (navigator.angle) * navigator.radiusB, enemy.position.y, 0.01);
 		Engine.Run (5.6f);
 		Assert.Equal (7, Elements.Cast<Transform> ().Count ());
 		Engine.Run (0.2f); // The list starts over
@@ -86,12 +95,16 @@ public class PlayTests : GameTest {
 		Assert.Equal (6.5f, ship.radiusA, 2);
 		ship.SpeedDown ();
 		Engine.Run (1.1f);
-		Assert.Equal (5.5f, ship.radiusA, 1);
+		Assert.Equal (5.5f, ship.radiusA, 2); // Back on its rail
 		Assert.Contains ("Sound: Rolling", Printed ());
 		float angle = ship.angle;
 		ship.SwitchWay ();
 		Engine.Frame ();
 		Assert.True (ship.angle < angle);
+		GameObject.Find ("Center").transform.position = new Vector3 (2, 3, 0);
+		Engine.Frame ();
+		Assert.Equal (2 + Math.Cos (ship.angle) * ship.radiusA, ship.transform.position.x, 0.01);
+		Assert.Equal (3 + Math.Sin (ship.angle) * ship.radiusB, ship.transform.position.y, 0.01);
 	}
 
 	[Fact]
@@ -149,12 +162,13 @@ public class PlayTests : GameTest {
 
 	[Fact]
 	public void LostShipResetsTheMultiplierAndKeepsItsWay () {
-		Start (4);
+		Start (4, 1);
 		Find<GameManager> ("LevelManager").UpdateMultiplier (3);
 		Find<ShipController> ("Player").Die ();
 		Assert.Equal (1, GameManager.multiplier);
 		Engine.Run (1.1f);
 		Assert.True (Find<ShipNavigator> ("Player").rightWay);
+		Assert.Equal (2, Find<ShipController> ("Player").numShoots); // Ship 1's minimum
 		GameManager.multiplier = 3;
 		Start (4); // A new game
 		Assert.Equal (1, GameManager.multiplier);
