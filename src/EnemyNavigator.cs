@@ -22,7 +22,7 @@ public class EnemyNavigator : MonoBehaviour {
 
 	private void Start () {
 		if (this.center == null)
-			this.center = GameObject.Find ("Center").gameObject;
+			this.center = GameObject.Find ("Center");
 		this.soundManager = GameObject.Find ("LevelManager").GetComponent<FxManager> ();
 	}
 

@@ -55,9 +55,9 @@ public class ShipBullet : MonoBehaviour
 	/// <param name="col">Collider.</param>
 	private void OnTriggerEnter (Collider col) {
 		// Only layer 11 objects react; a bullet passing anything else keeps flying.
-		if (col.GetComponent<Collider>().gameObject.layer == 11) { // Destructibles
-			DestructibleObject destructible = col.GetComponent<Collider>().gameObject.GetComponentInParent<DestructibleObject>();
-			Volume vol = col.GetComponent<Collider>().gameObject.GetComponentInParent<Volume>();
+		if (col.gameObject.layer == 11) { // Destructibles
+			DestructibleObject destructible = col.gameObject.GetComponentInParent<DestructibleObject>();
+			Volume vol = col.gameObject.GetComponentInParent<Volume>();
 			if (destructible != null)
 				destructible.HitTaken (); // Give 100 points
 			if (vol != null)

@@ -217,17 +217,17 @@ public class ShipController : MonoBehaviour {
 	/// </summary>
 	/// <param name="col">Col.</param>
 	private void OnTriggerEnter (Collider col) {
-		if (col.GetComponent<Collider>().gameObject.layer == 10) { // CollectableObject
-			CollectiveObject collective = col.GetComponent<Collider>().gameObject.GetComponentInParent<CollectiveObject>();
-			Volume vol = col.GetComponent<Collider>().gameObject.GetComponentInParent<Volume>();
+		if (col.gameObject.layer == 10) { // CollectableObject
+			CollectiveObject collective = col.gameObject.GetComponentInParent<CollectiveObject>();
+			Volume vol = col.gameObject.GetComponentInParent<Volume>();
 			if (collective != null)
 				collective.HitTaken (); // Give more points
 			// Assumes a Volume in the parent chain; without one this throws.
 			vol.Destruct (3f, true); // Destroy the voxel object
 		}
-		else if (col.GetComponent<Collider>().gameObject.layer == 11) { // Destructibles
-			DestructibleObject destructible = col.GetComponent<Collider>().gameObject.GetComponentInParent<DestructibleObject>();
-			Volume vol = col.GetComponent<Collider>().gameObject.GetComponentInParent<Volume>();
+		else if (col.gameObject.layer == 11) { // Destructibles
+			DestructibleObject destructible = col.gameObject.GetComponentInParent<DestructibleObject>();
+			Volume vol = col.gameObject.GetComponentInParent<Volume>();
 			if (destructible != null)
 				destructible.HitTaken (); // Give 100 points
 			vol.Destruct (3f, true); // Destroy the voxel 

@@ -30,7 +30,7 @@ public class ShipNavigator : MonoBehaviour {
 	private void Start () {
 		// This object should be in the center, but this paramter is safer
 		if (this.center == null)
-			this.center = GameObject.Find ("Center").gameObject;
+			this.center = GameObject.Find ("Center");
 		this.soundManager = GameObject.Find ("LevelManager").GetComponent<FxManager> ();
 	}
 
