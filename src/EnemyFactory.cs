@@ -49,9 +49,9 @@ public class EnemyFactory : MonoBehaviour {
 	}
 
 	// Fill the enemy with the data values
-	private void AllocateEnemy (GameObject enemy, float angle, float ratio, bool rightWay) {
+	private void AllocateEnemy (GameObject enemy, float angle, float radius, bool rightWay) {
 		EnemyNavigator nav = enemy.GetComponent<EnemyNavigator>();
-		nav.Allocate (angle, ratio); // angle in degrees, ratio in units
+		nav.Allocate (angle, radius); // angle in degrees, radius in units
 		nav.rightWay = rightWay;
 	}
 }

@@ -25,8 +25,8 @@ public class LevelManager : MonoBehaviour {
 	/// it off.
 	/// </summary>
 	public void JumpEndlessGame () {
-		var source = transform.GetComponent<FxManager>();
-		source.CoinSound();
+		var soundManager = transform.GetComponent<FxManager>();
+		soundManager.CoinSound();
 		// Invoke looks the method up by name, so renaming JumpGameScene breaks this call silently.
 		Invoke("JumpGameScene",1f);
 	}
